@@ -22,7 +22,7 @@ class MemoryBankAccess : CctScript
         return memoryBanks;
     }
 
-    protected override void ReadCctValue(NetworkNode node)
+    protected override void OnCctValueRead(NetworkNode node)
     {
         ReadMemoryBank((ushort)ProtocolConstants.GetValue(5),
                        (byte)ProtocolConstants.GetValue(6),
@@ -49,7 +49,7 @@ class MemoryBankAccess : CctScript
         LockMemoryBank((ushort) ProtocolConstants.GetValue(5), node);
     }
 
-    protected override void ProcessReceivedMessage(CommunicationMessage message)
+    protected override void ProcessMessage(CommunicationMessage message)
     {
         var data = message.Data;
         // The whole buffer is reversed in place, so the offset counts from the reversed end.
