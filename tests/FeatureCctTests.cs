@@ -87,15 +87,21 @@ public class FeatureCctTests
     }
 
     [Fact]
-    public void CopyTakesTheValueAndRaisesViewModelChanged()
+    public void CopyTakesTheValueModeAndListAndRaisesViewModelChanged()
     {
         var model = NewModel();
         var changes = 0;
         model.ViewModelChanged += (sender, changed) => changes++;
+        var source = NewModel(2700);
+        source.CctModeValue = FeatureCct.CctMode.TimeDependency;
+        source.CctList.Add(2700);
 
-        model.Copy(NewModel(2700));
+        model.Copy(source);
 
         Assert.Equal(2700, model.CctValue.Value);
+        Assert.Equal(FeatureCct.CctMode.TimeDependency, model.CctModeValue);
+        Assert.Equal(new[] { 2700 }, model.CctList);
+        Assert.NotSame(source.CctList, model.CctList);
         Assert.True(changes > 0);
         Assert.Throws<ArgumentException>(() => model.Copy(new OtherViewModel()));
     }
@@ -198,6 +204,8 @@ public class FeatureCctTests
         var loaded = (CctViewModelData)handler.SetFeatureData(data, false, true);
 
         Assert.NotSame(model, loaded);
+        Assert.IsType<CctViewModel>(loaded);
+        Assert.Empty(loaded.CctList);
         Assert.Equal(3500, loaded.CctValue.Value);
         Assert.True(loaded.IsValid);
         Assert.Equal(7000, model.CctValue.Value);

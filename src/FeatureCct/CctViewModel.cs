@@ -62,6 +62,17 @@ namespace FeatureCct
 
             InvokeViewModelChanged(true);
         }
+
+        /// <summary>
+        /// Creates a deep copy of the ViewModel
+        /// </summary>
+        /// <returns>Returns a copy of the ViewModel, subscribed to its own parameters</returns>
+        public override object Clone()
+        {
+            var clone = new CctViewModel(FeatureId, ReadableName, FeatureVersion, FeatureIdExtension);
+            clone.Copy(this);
+            return clone;
+        }
         #endregion
 
     }

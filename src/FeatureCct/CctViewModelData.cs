@@ -44,8 +44,8 @@ namespace FeatureCct
         }
 
         /// <summary>
-        /// The copy constructor does not call SetParametersLimits and does not copy CctList, so a
-        /// clone starts with a null CctList and relies on base.Copy for the limits.
+        /// The copy constructor does not call SetParametersLimits; it relies on base.Copy for the
+        /// limits.
         /// </summary>
         private CctViewModelData(CctViewModelData model)
             : base(model.FeatureId, model.ReadableName, model.FeatureVersion, model.FeatureIdExtension)
@@ -57,6 +57,7 @@ namespace FeatureCct
             base.Copy(model);
 
             CctModeValue = model.CctModeValue;
+            CctList = new List<int>(model.CctList);
         }
 
         #endregion
@@ -88,8 +89,7 @@ namespace FeatureCct
         /// <returns>Returns a copy of the ViewModel</returns>
         public override object Clone()
         {
-            // Clone always returns the base data type, never CctViewModel, even when it is called
-            // on a CctViewModel.
+            // CctViewModel overrides Clone, so this copy is made only for a CctViewModelData itself.
             return new CctViewModelData(this);
         }
 
@@ -100,6 +100,10 @@ namespace FeatureCct
         public override void Copy(FeatureViewModel model)
         {
             base.Copy(model);
+
+            var cctModel = (CctViewModelData)model;
+            CctModeValue = cctModel.CctModeValue;
+            CctList = new List<int>(cctModel.CctList);
 
             InvokeViewModelChanged(true);
         }
