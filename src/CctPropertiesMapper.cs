@@ -57,7 +57,7 @@ internal static class CctPropertiesMapper
     /// </summary>
     /// <param name="cctMode">Cct WorkMode to convert</param>
     /// <returns>Cct mode corresponding to the device property</returns>
-    private static FeatureCct.CctMode GetRelevantCctModel(DeviceLayerInterface.CctMode cctMode)
+    private static FeatureCct.CctMode GetRelevantCctMode(DeviceLayerInterface.CctMode cctMode)
     {
         if (cctMode == DeviceLayerInterface.CctMode.Static)
         {
@@ -86,7 +86,7 @@ internal static class CctPropertiesMapper
         {
             var temporaryCctMode = cctMode.Value;
 
-            model.CctModeValue = GetRelevantCctModel(temporaryCctMode);
+            model.CctModeValue = GetRelevantCctMode(temporaryCctMode);
         }
        
 
