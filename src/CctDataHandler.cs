@@ -67,8 +67,7 @@ internal class CctDataHandler : FeatureDataHandlerBase, IFileDataHandler
         if (!Model.IsValid)
         {
             string errorMessage = FeatureGenericStrings.DataHandler_Error_WhileSavingInvalidData;
-            string errorStackTrace = null;
-            InvokeErrorMessage(errorMessage, errorStackTrace);
+            InvokeErrorMessage(errorMessage, null);
             return null;
         }
 
@@ -115,8 +114,7 @@ internal class CctDataHandler : FeatureDataHandlerBase, IFileDataHandler
         if (!data.ItemData.ContainsKey(FeatureSet.Cct.Values))
         {
             string errorMessage = string.Format(FeatureGenericStrings.DataHandler_Error_WhileLoadingFeatureValues, FeatureId);
-            string errorStackTrace = null;
-            InvokeErrorMessage(errorMessage, errorStackTrace);
+            InvokeErrorMessage(errorMessage, null);
             return null;
         }
         // The change is made on a clone, so the live model only changes if the caller applies the
@@ -125,9 +123,7 @@ internal class CctDataHandler : FeatureDataHandlerBase, IFileDataHandler
 
         if (allowLoadingConfiguration)
         {
-            FeatureItemData cctItem;
-
-            cctItem = data.ItemData[FeatureSet.Cct.Values];
+            var cctItem = data.ItemData[FeatureSet.Cct.Values];
             // This assumes at least one row whose column is boxed as an int; an empty table or any
             // other type throws here.
             newCctModel.CctValue.Value = (int)cctItem.FeatureData.Rows[0][FeatureSet.Cct.Values];

@@ -84,9 +84,7 @@ internal static class CctPropertiesMapper
         // When the device reports no mode, the model keeps its existing CctModeValue.
         if (cctMode != null)
         {
-            var temporaryCctMode = cctMode.Value;
-
-            model.CctModeValue = GetRelevantCctMode(temporaryCctMode);
+            model.CctModeValue = GetRelevantCctMode(cctMode.Value);
         }
        
 
@@ -103,9 +101,7 @@ internal static class CctPropertiesMapper
 
             else
             {
-                var tempProp = properties.CctTotalList;
-
-                totalCctNumberValue = tempProp.Value;
+                totalCctNumberValue = properties.CctTotalList.Value;
             }
 
             var cctNumbers = new int?[]
