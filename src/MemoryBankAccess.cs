@@ -35,17 +35,17 @@ class MemoryBankAccess : CctScript
     {
         // Convert.ToUInt16 throws OverflowException for values outside 0 to 65535, before the bank
         // is unlocked.
-        var cctValue = BitConverter.GetBytes(Convert.ToUInt16(value));
+        var cctBytes = BitConverter.GetBytes(Convert.ToUInt16(value));
         // The device expects big-endian order, so on little-endian hosts 3000 (0x0BB8) becomes
         // bytes 0B B8.
         if (BitConverter.IsLittleEndian)
-            Array.Reverse(cctValue);
+            Array.Reverse(cctBytes);
         // The bank must be unlocked before the write and relocked afterwards, all through the same
         // bank number.
         UnlockMemoryBank((ushort) ProtocolConstants.GetValue(5), node);
         WriteMemoryBank((ushort) ProtocolConstants.GetValue(5),
                         (byte)ProtocolConstants.GetValue(6),
-                        cctValue, node);
+                        cctBytes, node);
         LockMemoryBank((ushort) ProtocolConstants.GetValue(5), node);
     }
 
