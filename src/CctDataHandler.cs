@@ -31,12 +31,12 @@ internal class CctDataHandler : FeatureDataHandlerBase, IFileDataHandler
     #region Private Properties
 
     /// <summary>
-    /// Gets the CCT ViewModel that is the current model for the feature feature
+    /// Gets the CCT ViewModel that is the current model for the feature
     /// </summary>
     private CctViewModelData CctModel => (CctViewModelData)base.Model;
 
     /// <summary>
-    /// Gets the CCT ViewModel that is the temporary model for the feature feature
+    /// Gets the CCT ViewModel that is the temporary model for the feature
     /// </summary>
     private CctViewModelData TempCctModel => (CctViewModelData)base.TempModel;
     #endregion
